@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+using Framework.Core.Business;
+
+namespace Framework.Core.Win.UI
+{
+    public class FormBase : System.Windows.Forms.Form
+    {
+        protected TBizBase CreateBusiness<TBizBase>() where TBizBase : BizBase
+        {
+            // Every call builds fresh session and application providers, so businesses created by
+            // separate calls never share stored context.
+            return BusinessFactory.Create<TBizBase>(new SessionBizCtxProvider(this), new ApplicationBizCtxProvider(this));
+        }
+    }
+}
