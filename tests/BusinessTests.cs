@@ -35,7 +35,7 @@ namespace Framework.Core.Tests
         public ApplicationBiz(IBizContextProvider<BizBase> session, IBizContextProvider<BizBase> application) : base(session, application) { }
     }
 
-    public class RawProvider : Win.UI.PageBizCtxProvider
+    public class RawProvider : PageBizCtxProvider
     {
         public RawProvider(System.Windows.Forms.Form form) : base(form) { }
         public void Store(string name, object value) => _contextHolder[name] = value;
