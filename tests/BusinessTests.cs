@@ -67,7 +67,12 @@ namespace Framework.Core.Tests
                 Assert.Same(session, owner.Make<SessionBiz>());
                 Assert.Same(session, owner.SessionBizCtx[typeof(SessionBiz).FullName]);
                 Assert.Same(owner.SessionBizCtx, session.SessionBizCtx);
-                Assert.NotSame(session, form.Make<Plain>().Make<SessionBiz>());
+                Assert.Same(session, form.Make<Plain>().Make<SessionBiz>());
+                using (var other = new TestForm())
+                {
+                    var otherOwner = other.Make<Plain>();
+                    Assert.NotSame(session, otherOwner.Make<SessionBiz>());
+                }
             }
         }
 
@@ -81,7 +86,8 @@ namespace Framework.Core.Tests
                 Assert.Same(application, owner.Make<ApplicationBiz>());
                 Assert.Same(application, owner.ApplicationBizCtx[typeof(ApplicationBiz).FullName]);
                 Assert.Null(owner.SessionBizCtx[typeof(ApplicationBiz).FullName]);
-                Assert.NotSame(application, form.Make<Plain>().Make<ApplicationBiz>());
+                using (var other = new TestForm())
+                    Assert.Same(application, other.Make<Plain>().Make<ApplicationBiz>());
             }
         }
 

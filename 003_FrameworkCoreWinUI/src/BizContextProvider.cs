@@ -10,7 +10,8 @@ namespace Framework.Core.Win.UI
         public PageBizCtxProvider(System.Windows.Forms.Form form)
         {
             this._form = form;
-            // Each instance starts with its own empty store; nothing is shared between instances.
+            // Each instance starts with its own empty store; the session and application providers
+            // put a shared one in its place.
             this._contextHolder = new Dictionary<string, object>();
         }
         public override BizBase this[string name]
@@ -36,8 +37,9 @@ namespace Framework.Core.Win.UI
     }
     public class ApplicationBizCtxProvider : PageBizCtxProvider
     {
+        private static readonly Dictionary<string, object> _applicationHolder = new Dictionary<string, object>();
         public ApplicationBizCtxProvider(System.Windows.Forms.Form form)
             : base(form)
-        { }
+        { this._contextHolder = _applicationHolder; }
     }
 }

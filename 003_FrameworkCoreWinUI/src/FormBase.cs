@@ -7,8 +7,8 @@ namespace Framework.Core.Win.UI
     {
         protected TBizBase CreateBusiness<TBizBase>() where TBizBase : BizBase
         {
-            // Every call builds fresh session and application providers, so businesses created by
-            // separate calls never share stored context.
+            // Every call builds fresh session and application providers; they share the form's
+            // session store and the process's application store.
             return BusinessFactory.Create<TBizBase>(new SessionBizCtxProvider(this), new ApplicationBizCtxProvider(this));
         }
     }
