@@ -35,6 +35,23 @@ namespace Framework.Core.Tests
         public ApplicationBiz(IBizContextProvider<BizBase> session, IBizContextProvider<BizBase> application) : base(session, application) { }
     }
 
+    [CreationContext(CreationContextLocation.Session)]
+    public class RacedBiz : Plain
+    {
+        public static Action Racer;
+        public RacedBiz(IBizContextProvider<BizBase> session, IBizContextProvider<BizBase> application) : base(session, application)
+        {
+            Action racer = Racer;
+            Racer = null;
+            if (racer != null)
+            {
+                var thread = new System.Threading.Thread(() => racer());
+                thread.Start();
+                thread.Join();
+            }
+        }
+    }
+
     public class RawProvider : PageBizCtxProvider
     {
         public RawProvider(System.Windows.Forms.Form form) : base(form) { }
@@ -72,6 +89,11 @@ namespace Framework.Core.Tests
                 {
                     var otherOwner = other.Make<Plain>();
                     Assert.NotSame(session, otherOwner.Make<SessionBiz>());
+                    RacedBiz otherRaced = null;
+                    RacedBiz.Racer = () => otherRaced = otherOwner.Make<RacedBiz>();
+                    var raced = owner.Make<RacedBiz>();
+                    Assert.Same(raced, owner.SessionBizCtx[typeof(RacedBiz).FullName]);
+                    Assert.Same(otherRaced, otherOwner.SessionBizCtx[typeof(RacedBiz).FullName]);
                 }
             }
         }

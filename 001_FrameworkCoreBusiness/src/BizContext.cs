@@ -44,9 +44,10 @@ namespace Framework.Core.Business {
         private BizEventArgs<T> _valueEventArgs;                // Event data.
         private T _instance;                                    // Business object instance.
         /// <summary>
-        /// Static per closed type T; it always holds the context made by the latest
-        /// CreateBusinessContext call for that T.
+        /// Static per closed type T and per thread; it always holds the context made by the
+        /// thread's latest CreateBusinessContext call for that T.
         /// </summary>
+        [ThreadStatic]
         private static BizContext<T> _bizContext;               // Context instance.
         private CreationContextLocation _contextType;           // Session context type.
 
@@ -66,7 +67,7 @@ namespace Framework.Core.Business {
         /// <param name="sessionbizctx"> Session context provider instance.</param>
         /// <param name="applicationbizctx"> Application context provider instance.</param></summary>
         public static BizContext<T> CreateBusinessContext (IBizContextProvider<BizBase> sessionBizCtx, IBizContextProvider<BizBase> applicationBizCtx) {
-            // Replaces the shared context for T, which CreateBusinessInstance and
+            // Replaces the thread's context for T, which CreateBusinessInstance and
             // CreateBusinessInContext then act on.
             _bizContext = new BizContext<T> (sessionBizCtx, applicationBizCtx);
             return _bizContext;
@@ -114,7 +115,7 @@ namespace Framework.Core.Business {
                       , _applicationBizCtx
                 });
 
-            // The result is also recorded on the shared static context for T, not only on this
+            // The result is also recorded on the thread's static context for T, not only on this
             // instance.
             _bizContext.Instance = instance;
             return _bizContext.Instance;
