@@ -163,9 +163,8 @@ namespace Framework.Core.Business {
         protected void Put (T p) {
             _valueEventArgs.Value = p;
             _valueEventArgs.ContextType = _contextType;
-            // Storing raises GetValue, whose factory handler writes to the store; the names are
-            // crossed with Get.
-            OnGetValue (_instance, _valueEventArgs);
+            // Storing raises PutValue, whose factory handler writes to the store.
+            OnPutValue (_instance, _valueEventArgs);
         }
         /// <summary> Get instance of business object from the context. </summary>
         /// <returns>Null object if no instance was found.</returns>
@@ -173,7 +172,7 @@ namespace Framework.Core.Business {
             // ContextType must be set before raising, because the handler selects the store from
             // it; None leaves Value as it is.
             _valueEventArgs.ContextType = _contextType;
-            OnPutValue (_instance, _valueEventArgs);
+            OnGetValue (_instance, _valueEventArgs);
             return _valueEventArgs.Value;
         }
 

@@ -37,7 +37,7 @@ namespace Framework.Core.Business {
         /// <summary> Get bizobject from context. </summary>
         /// <param name="sender"> Sender of event.</param>
         /// <param name="e"> Context location.</param> 
-        void bizContext_PutValue<T> (object sender, BizEventArgs<T> e) where T : BizBase {
+        void bizContext_GetValue<T> (object sender, BizEventArgs<T> e) where T : BizBase {
             // Raised from BizContext.Get: fills e.Value from the store, keyed by the type's full
             // name, so each store holds one instance per type.
             switch (e.ContextType) {
@@ -57,7 +57,7 @@ namespace Framework.Core.Business {
         /// <summary> Put bizobject into context. </summary>
         /// <param name="sender"> Sender of event.</param>
         /// <param name="e"> Context location.</param> 
-        void bizContext_GetValue<T> (object sender, BizEventArgs<T> e) where T : BizBase {
+        void bizContext_PutValue<T> (object sender, BizEventArgs<T> e) where T : BizBase {
             // Raised from BizContext.Put: writes e.Value to the chosen store under the type's full
             // name, replacing any earlier entry.
             switch (e.ContextType) {
