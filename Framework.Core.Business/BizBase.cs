@@ -33,8 +33,7 @@ namespace Framework.Core.Business {
         protected TBizBase CreateBusiness<TBizBase> () where TBizBase : BizBase {
             // The new object gets this object's providers, so a session- or application-scoped
             // type resolves to the instance already held in the same store.
-            TBizBase instance = BusinessFactory.Create<TBizBase> (_sessionBizCtx, _applicationBizCtx);
-            return instance;
+            return BusinessFactory.Create<TBizBase> (_sessionBizCtx, _applicationBizCtx);
         }
     }
 }

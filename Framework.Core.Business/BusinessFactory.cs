@@ -11,8 +11,7 @@ namespace Framework.Core.Business {
             // A fresh factory per call, because the handlers read the providers held in its
             // fields.
             BusinessFactory instanceFactory = new BusinessFactory ();
-            T instance = instanceFactory.CreateBusiness <T> (sessionBizCtx, applicationBizCtx);
-            return instance;
+            return instanceFactory.CreateBusiness <T> (sessionBizCtx, applicationBizCtx);
         }
 
         /// <summary> Private constructor. </summary>
@@ -30,8 +29,7 @@ namespace Framework.Core.Business {
             bizContext.PutValue += bizContext_PutValue;
             // Handlers are attached first, because creation raises them to look up and store the
             // instance.
-            T instance = bizContext.CreateBusiness ();
-            return instance;
+            return bizContext.CreateBusiness ();
         }
 
         /// <summary> Get bizobject from context. </summary>
